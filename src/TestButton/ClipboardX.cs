@@ -33,7 +33,7 @@ namespace ClipboardX
 				ID = pID;
 				iTag = "[Double Click to change Tag]";
 				bufferState = BufferStateEnum.FULL;
-				iData = new DataObject(pData);
+				iData = pData;
 				iType = pType;
 			}
 			
