@@ -86,6 +86,8 @@ namespace ClipboardX
 
 			// premium feature sets
 			setupPremiumFeatures();
+			if (prefs.r_start_minimized)
+				this.Shown += new EventHandler(this.menuItem_Minimize_Click);
 		}
 		private void setupPremiumFeatures()
 		{
@@ -154,6 +156,13 @@ namespace ClipboardX
 		#endregion
 
 		#region Drag Behavior
+		//Implement the MouseDown event handler. Record where the bar was
+		//grabbed, as the offset MouseMove keeps from its top left hand corner.
+		private void Form1_MouseDown(object sender, System.Windows.Forms.MouseEventArgs e)
+		{
+			this.mouse_offset = new Point(-e.X, -e.Y);
+		}
+
 		//Implement the MouseMove event handler. Show the ideal place for 
 		//the control if it were docked.
 		private void Form1_MouseMove (object sender, System.Windows.Forms.MouseEventArgs e) 
