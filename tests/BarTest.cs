@@ -28,7 +28,7 @@ namespace ClipboardX.Tests
 		[TearDown]
 		public void stop()
 		{
-			if (this.bar != null)
+			if (this.bar != null && !this.bar.IsDisposed)
 				this.bar.Dispose();
 		}
 

@@ -1,4 +1,5 @@
 using System;
+using System.IO;
 using System.Runtime.InteropServices;
 using System.Windows.Forms;
 using NUnit.Framework;
@@ -22,6 +23,7 @@ namespace ClipboardX.Tests
 			Assert.AreEqual(ClipButton.fullColor, this.buttons()[0].BackColor);
 			Assert.AreEqual("first", this.bar.clipboardX.getPreviewText(0));
 			CollectionAssert.Contains(this.bar.clipboardX.getAllClipTypes(0), DataFormats.UnicodeText);
+			StringAssert.Contains("Format #1: ", File.ReadAllText(@"c:\cbx.txt"));
 
 			this.buttons()[0].clickME();
 			Assert.AreEqual("first", Clipboard.GetText());

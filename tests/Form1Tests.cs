@@ -55,7 +55,7 @@ namespace ClipboardX.Tests
 		}
 
 		[Test]
-		public void minimizeHidesBehindTrayIconAndShowBringsBack()
+		public void minimizeHidesBehindTrayIconShowBringsBackExitCloses()
 		{
 			this.start();
 			this.bar.ContextMenu.MenuItems[2].PerformClick();	// Minimize
@@ -65,6 +65,11 @@ namespace ClipboardX.Tests
 			this.notifyIcon().ContextMenu.MenuItems[0].PerformClick();	// Show ClipboardX...
 			Assert.AreEqual(FormWindowState.Normal, this.bar.WindowState);
 			Assert.IsFalse(this.notifyIcon().Visible);
+
+			this.bar.ContextMenu.MenuItems[4].PerformClick();	// Dock
+			this.notifyIcon().ContextMenu.MenuItems[3].PerformClick();	// Exit
+			Assert.IsTrue(this.bar.IsDisposed);
+			Assert.IsFalse(Native.bAppDocked);
 		}
 
 		[Test]
