@@ -16,6 +16,11 @@ namespace ClipboardX.Tests
 		public void eachBufferPastesBackItsOwnText()
 		{
 			this.start();
+			Clipboard.Clear();
+			this.buttons()[0].clickME();
+			this.buttons()[0].clickME();
+			Assert.AreEqual(ClipButton.emptyColor, this.buttons()[0].BackColor);
+
 			Clipboard.SetText("first");
 			this.buttons()[0].clickME();
 			Clipboard.SetText("second");

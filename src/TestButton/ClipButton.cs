@@ -87,8 +87,11 @@ namespace ClipboardX
 			if (this.BackColor == emptyColor)
 			{
 				f1.clipboardX.setClipBoard(this.iClip);
-				this.BackColor = ClipButton.fullColor;
-				this.ForeColor = ClipButton.emptyColor;
+				if (f1.clipboardX.getClipBoard(this.iClip) != null)
+				{
+					this.BackColor = ClipButton.fullColor;
+					this.ForeColor = ClipButton.emptyColor;
+				}
 			}
 			else if (this.BackColor == fullColor)
 			{

@@ -97,6 +97,9 @@ namespace ClipboardX
 		public void setClipBoard(int iClipID)
 		{
 			IDataObject iData = Clipboard.GetDataObject();
+			// an empty clipboard leaves the buffer empty
+			if (iData == null || iData.GetFormats().Length == 0)
+				return;
 			string iType = iData.GetFormats()[0];
 			string[] iTypes = iData.GetFormats();
 
