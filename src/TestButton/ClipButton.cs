@@ -109,7 +109,7 @@ namespace ClipboardX
 				}
 				catch (System.Runtime.InteropServices.ExternalException eException)
 				{
-					f1.tooltip.setToolTip("Error: Data could not be transferred to system clipboard: " +  eException.ToString(), (char)((int)'A' + this.iClip));
+					f1.tooltip.setToolTip("Error: Data could not be transferred to system clipboard: " +  eException.ToString(), (char)('A' + this.iClip));
 					f1.tooltip.Show();
 
 				}
@@ -135,25 +135,25 @@ namespace ClipboardX
 				if (iData.GetDataPresent(DataFormats.Bitmap))
 				{
 					Image bImage = (Image) iData.GetData(DataFormats.Bitmap);
-					f1.tooltip.setImageToolTip(bImage, (char)((int)'A' + this.iClip));
+					f1.tooltip.setImageToolTip(bImage, (char)('A' + this.iClip));
 				}
 				else if (iData.GetDataPresent(DataFormats.Dib))
 				{
 					Image bImage = (Image) iData.GetData(DataFormats.Bitmap);
-					f1.tooltip.setImageToolTip(bImage, (char)((int)'A' + this.iClip));
+					f1.tooltip.setImageToolTip(bImage, (char)('A' + this.iClip));
 				}
 				else if (iData.GetDataPresent(DataFormats.MetafilePict))
 				{
 					Image bImage = null;
-					f1.tooltip.setImageToolTip(bImage, (char)((int)'A' + this.iClip));
+					f1.tooltip.setImageToolTip(bImage, (char)('A' + this.iClip));
 
 				}
 				else
 				{
-					f1.tooltip.setImageToolTip(null, (char)((int)'A' + this.iClip));
+					f1.tooltip.setImageToolTip(null, (char)('A' + this.iClip));
 				}				
 			}
-			f1.tooltip.setToolTip(sTipMsg, (char)((int)'A' + this.iClip));
+			f1.tooltip.setToolTip(sTipMsg, (char)('A' + this.iClip));
 			if (! f1.tooltip.Visible)
 			{
 				f1.tooltip.showTip();

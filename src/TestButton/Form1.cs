@@ -323,7 +323,7 @@ namespace ClipboardX
 						byte[] dataArray = new byte[mystr.cbData];
 						Marshal.Copy(mystr.lpData, dataArray, 0, mystr.cbData);
 						char Ccode = (char) Marshal.ReadByte(mystr.lpData);
-						int iCode = (int) Ccode - 65;
+						int iCode = Ccode - 65;
 						cbFile.dump("Received Data from DLL: " + Ccode + " - " + iCode.ToString());
 						if (iCode >= MAX_CLIPBUTTONS)
 							iCode = this.clipboardX.getNextFreeBuffer();
