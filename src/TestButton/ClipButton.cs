@@ -144,8 +144,7 @@ namespace ClipboardX
 				}
 				else if (iData.GetDataPresent(DataFormats.MetafilePict))
 				{
-					Image bImage = null;
-					f1.tooltip.setImageToolTip(bImage, (char)('A' + this.iClip));
+					f1.tooltip.setImageToolTip(null, (char)('A' + this.iClip));
 
 				}
 				else

@@ -312,16 +312,12 @@ namespace ClipboardX
 		#region redefine WndProc to receive Posted (async) Messages from DLL
 		protected override void WndProc(ref System.Windows.Forms.Message m)
 		{
-			int msg = m.Msg;
-			switch (msg)
+			switch (m.Msg)
 			{
 				case WM_COPYDATA:
-					Native.COPYDATASTRUCT mystr = new Native.COPYDATASTRUCT();
-					mystr = (Native.COPYDATASTRUCT) Marshal.PtrToStructure(m.LParam, typeof(Native.COPYDATASTRUCT));
+					Native.COPYDATASTRUCT mystr = (Native.COPYDATASTRUCT) Marshal.PtrToStructure(m.LParam, typeof(Native.COPYDATASTRUCT));
 					if (mystr.cbData > 0)
 					{
-						byte[] dataArray = new byte[mystr.cbData];
-						Marshal.Copy(mystr.lpData, dataArray, 0, mystr.cbData);
 						char Ccode = (char) Marshal.ReadByte(mystr.lpData);
 						int iCode = Ccode - 65;
 						cbFile.dump("Received Data from DLL: " + Ccode + " - " + iCode.ToString());
