@@ -174,20 +174,20 @@ namespace ClipboardX
 			if (e.Button == MouseButtons.Left) 
 			{
 				Point moveTo = Control.MousePosition;
-				Rectangle wknd = Screen.AllScreens[0].WorkingArea;
+				Rectangle workingArea = Screen.AllScreens[0].WorkingArea;
 				//Offset the Location by the difference in the Mouse Location
 				//and the where the top left hand corner the Form
 				moveTo.Offset (mouse_offset.X, mouse_offset.Y);
 				//If the New Point is within close to "docking position"
 				//Snap it back to the left edge
-				if (moveTo.X - wknd.Left < this.Width)
-					this.Location = new Point(wknd.Left, moveTo.Y);
+				if (moveTo.X - workingArea.Left < this.Width)
+					this.Location = new Point(workingArea.Left, moveTo.Y);
 
 					//Else if the New Point is half way through the form
 					//on the right side of the screen, then snap it back to 
 					//the right edge of the screen.
-				else if (moveTo.X > (wknd.Right-(2*this.Width)))
-					this.Location = new Point (wknd.Right-this.Width, moveTo.Y);
+				else if (moveTo.X > (workingArea.Right-(2*this.Width)))
+					this.Location = new Point (workingArea.Right-this.Width, moveTo.Y);
 
 					//Else, just move it back to the New Point 
 				else 
@@ -315,10 +315,10 @@ namespace ClipboardX
 			switch (m.Msg)
 			{
 				case WM_COPYDATA:
-					Native.COPYDATASTRUCT mystr = (Native.COPYDATASTRUCT) Marshal.PtrToStructure(m.LParam, typeof(Native.COPYDATASTRUCT));
-					if (mystr.cbData > 0)
+					Native.COPYDATASTRUCT copyData = (Native.COPYDATASTRUCT) Marshal.PtrToStructure(m.LParam, typeof(Native.COPYDATASTRUCT));
+					if (copyData.cbData > 0)
 					{
-						char Ccode = (char) Marshal.ReadByte(mystr.lpData);
+						char Ccode = (char) Marshal.ReadByte(copyData.lpData);
 						int iCode = Ccode - 65;
 						cbFile.dump("Received Data from DLL: " + Ccode + " - " + iCode.ToString());
 						if (iCode >= MAX_CLIPBUTTONS)
@@ -344,7 +344,7 @@ namespace ClipboardX
 		{
 			if (bAppbarRegistered)   // if the appBar is created, then .....
 			{
-				Rectangle wknd = Screen.AllScreens[0].WorkingArea;
+				Rectangle workingArea = Screen.AllScreens[0].WorkingArea;
 
 				if (this.appbarEdge == Native.ABE_LEFT)
 				{
@@ -355,9 +355,9 @@ namespace ClipboardX
 				}
 				else if (this.appbarEdge == Native.ABE_RIGHT)
 				{
-					setPOS.left = wknd.Right - this.Width;
+					setPOS.left = workingArea.Right - this.Width;
 					setPOS.top = 0;
-					setPOS.right = wknd.Right;
+					setPOS.right = workingArea.Right;
 					setPOS.bottom = this.Height;
 				}
 
